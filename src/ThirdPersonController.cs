@@ -670,7 +670,6 @@ public class ThirdPersonController : MonoBehaviour
 			if (!matado && !fixing)
 			{
 				myT.parent = defaultParent;
-				Interfaz.sumaMuerteCaida();
 				StartCoroutine_Auto(FalloutDeath());
 			}
 		}

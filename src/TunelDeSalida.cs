@@ -17,10 +17,10 @@ public class TunelDeSalida : MonoBehaviour
     {
         if (opening)
         {
-            // Turns the door 30 degrees per second around its up axis until its x Euler angle
+            // Turns the door 30 degrees per second around its up axis until its y Euler angle
             // reaches 273.
             puerta.transform.Rotate(Vector3.up * 30* Time.deltaTime);
-            if (puerta.transform.eulerAngles.x >= 273)
+            if (puerta.transform.eulerAngles.y >= 273)
                 setOpen();
         }
     }
