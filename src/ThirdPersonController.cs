@@ -555,6 +555,7 @@ public class ThirdPersonController : MonoBehaviour
 					{
 						if (!(Input.GetTouch(0).position.y >= Screen.height - 80) && !fixing)
 						{
+							jumpPressed = true;
 							audio.Play();
 							lastJumpButtonTime = Time.time;
 						}
