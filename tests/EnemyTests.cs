@@ -62,7 +62,7 @@ public class EnemyTests : GameTest
         if (kind == "block")
         {
             Engine.Run(2);
-            Assert.True(enemy.transform.position.y < 0);
+            Assert.True(At(enemy).y < 0);
             Assert.True(enemy.renderer.material.color.a < 0.5f);
             Assert.False(enemy.collider.enabled);
         }

@@ -20,6 +20,7 @@ public abstract class GameTest
     protected static PlayerCamera Cam { get { return (PlayerCamera)Camera.main.GetComponent("PlayerCamera"); } }
     protected static GameInterfaz Interfaz { get { return GameObject.Find("Interfaz").GetComponent<GameInterfaz>(); } }
     protected static Vector3 At(Component c) { return c.transform.position; }
+    protected static Vector3 At(GameObject g) { return g.transform.position; }
 
     protected static void Hold(KeyCode key, float seconds)
     {
