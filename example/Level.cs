@@ -100,6 +100,8 @@ public static class Level
         door.AddComponent<TunelDeSalida>().puerta = door;
         var repair = Hint(9, 2);
         repair.extraInfo = "2";
+        repair.selfDestroy = false;
+        repair.hideOnExit = true;
         repair.toRepair = Console(10, door).gameObject;
         Box("exit", 17, 1, 1, 2, true).AddComponent<ExitLevel>();
     }

@@ -38,8 +38,7 @@ public class lanzaInfo : MonoBehaviour
             // extraInfo holds the number of items needed for a repair, and a non-numeric value
             // makes int.Parse throw.
             if (extraInfo != string.Empty)
-                if (camScript.getNuts() >= int.Parse(extraInfo))
-                    if(needTool<0 || interfazScript.getTool(needTool))
+                if (camScript.getNuts() >= int.Parse(extraInfo) && (needTool<0 || interfazScript.getTool(needTool)))
                     {
                         // With enough items and the tool needed, if any, the repair starts and the
                         // item count sets its delay.

@@ -1,7 +1,8 @@
 // Replaces iTween, the third-party Unity tweening add-on, which cannot be had here: a small tween
 // of its own, written from the calls these scripts make, with only those members. Each tween is a
 // component on the object it moves and runs frame by frame; "oncomplete" is sent when it ends.
-// The camera fade is the object "iTween Camera Fade": its renderer's alpha is the amount (0 clear, 1 black).
+// The camera fade is the object "iTween Camera Fade": its renderer's alpha is the amount (0 clear,
+// 1 black). AudioFrom goes back to the volume there was; CameraFadeFrom goes back to clear.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -30,7 +31,7 @@ public class iTween : MonoBehaviour
         return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
     }
 
-    /// <summary>A "To" tween takes its start when it begins; a "From" tween (fromValue set) jumps there now and goes back.</summary>
+    /// <summary>A "To" tween takes its start when it begins; a "From" tween (fromValue set) jumps there now and goes to its goal.</summary>
     static void Launch(GameObject target, Hashtable args, Func<Vector3> read, Action<Vector3> write, Func<Vector3, Vector3> goal, float? fromValue)
     {
         iTween t = target.AddComponent<iTween>();
@@ -45,7 +46,7 @@ public class iTween : MonoBehaviour
         if (fromValue.HasValue)
         {
             t.begun = true;
-            t.to = read();
+            t.to = goal(read());
             t.from = new Vector3(fromValue.Value, 0, 0);
             write(t.from);
         }
@@ -103,7 +104,8 @@ public class iTween : MonoBehaviour
     {
         AudioSource a = target.audio;
         float volume = Number(args, "volume", a.volume);
-        Launch(target, args, () => new Vector3(a.volume, 0, 0), v => a.volume = v.x, v => new Vector3(volume, 0, 0), from ? volume : (float?)null);
+        Func<Vector3, Vector3> goal = v => from ? v : new Vector3(volume, 0, 0);
+        Launch(target, args, () => new Vector3(a.volume, 0, 0), v => a.volume = v.x, goal, from ? volume : (float?)null);
     }
 
     public static void AudioTo(GameObject target, Hashtable args) { Audio(target, args, false); }
@@ -122,7 +124,8 @@ public class iTween : MonoBehaviour
         if (fade == null) return;
         Material m = fade.renderer.material;
         float amount = Number(args, "amount", 1);
-        Launch(fade, args, () => new Vector3(m.color.a, 0, 0), v => m.color = new Color(0, 0, 0, v.x), v => new Vector3(amount, 0, 0), from ? amount : (float?)null);
+        Func<Vector3, Vector3> goal = v => new Vector3(from ? 0 : amount, 0, 0);
+        Launch(fade, args, () => new Vector3(m.color.a, 0, 0), v => m.color = new Color(0, 0, 0, v.x), goal, from ? amount : (float?)null);
     }
 
     public static void CameraFadeTo(Hashtable args) { Fade(args, false); }
