@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
 
     public class AnimationState
     {
@@ -140,9 +140,9 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
-    public enum SystemLanguage { English, French, German, Italian, Portuguese, Spanish, Unknown }
+    public enum SystemLanguage { English, Spanish }
 
     public static class Application
     {

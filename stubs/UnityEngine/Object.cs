@@ -98,7 +98,7 @@ namespace UnityEngine
         /// <summary>Calls the method on every behaviour of an active object; IEnumerator methods start as coroutines.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            if (!activeInHierarchy) return;
+            if (destroyed || !activeInHierarchy) return;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
                 Engine.Call(b, methodName, value);
         }

@@ -27,8 +27,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
-
         internal override Component Copy()
         {
             Collider copy = (Collider)base.Copy();
@@ -60,9 +58,6 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public CharacterController controller { get; internal set; }
-        public Collider collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Vector3 normal { get; internal set; }
         public Vector3 moveDirection { get; internal set; }
     }
@@ -90,7 +85,7 @@ namespace UnityEngine
                 else push = new Vector3(0, 0, Side(d.z, motion.z) * o.z);
                 transform.position += push;
                 flags |= push.y > 0 ? CollisionFlags.Below : push.y < 0 ? CollisionFlags.Above : CollisionFlags.Sides;
-                SendMessage("OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = other, normal = push.normalized, moveDirection = motion.normalized }, SendMessageOptions.DontRequireReceiver);
+                SendMessage("OnControllerColliderHit", new ControllerColliderHit { normal = push.normalized, moveDirection = motion.normalized }, SendMessageOptions.DontRequireReceiver);
             }
             if (Physics.Solids(this).Any(other => { Vector3 o = Overlap(other); return o.x > 0 && o.z > 0 && o.y > -0.01f && Center.y > other.Center.y; }))
                 flags |= CollisionFlags.Below;
