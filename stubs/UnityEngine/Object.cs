@@ -29,8 +29,6 @@ namespace UnityEngine
         {
             if (obj != null) Engine.doomed.Add(obj);
         }
-
-        public override string ToString() { return name; }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
