@@ -63,6 +63,26 @@ public class HeroTests : GameTest
         Assert.True(At(hero).x - x > 1);
     }
 
+    [Theory]
+    [InlineData(false, 1.4f, 1.6f)]
+    [InlineData(true, 1.8f, 2)]
+    public void LeapIntoAWallJumpsAgainOffItWhenWallJumpsAreOn(bool canWallJump, float lowest, float highest)
+    {
+        var hero = Hero();
+        hero.canWallJump = canWallJump;
+        Level.Box("wall", 1.3f, 2, 1, 4);
+        Hold(KeyCode.RightArrow, 0.1f);
+        Engine.Run(1);
+        Hold(KeyCode.A, 0.3f);
+        float top = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            Engine.Step();
+            top = Mathf.Max(top, At(hero).y);
+        }
+        Assert.InRange(top, lowest, highest);
+    }
+
     [Fact]
     public void FallingOffTheEdgeRespawnsAtTheSpawnPointAndCountsOneFall()
     {
