@@ -30,6 +30,18 @@ public abstract class GameTest
         Engine.Step();
     }
 
+    /// <summary>The highest the object gets over the next frames.</summary>
+    protected static float Peak(Component c, int frames)
+    {
+        float top = 0;
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Step();
+            top = Mathf.Max(top, At(c).y);
+        }
+        return top;
+    }
+
     protected static bool Shows(string text) { return GUI.Shown.Any(s => s.Contains(text)); }
 
     /// <summary>The interface's score screen, shown now.</summary>

@@ -32,12 +32,7 @@ public class HeroTests : GameTest
         var hero = Hero();
         Engine.Run(0.2f);
         Hold(KeyCode.Space, 0.02f);
-        float top = 0;
-        for (int i = 0; i < 40; i++)
-        {
-            Engine.Step();
-            top = Mathf.Max(top, At(hero).y);
-        }
+        float top = Peak(hero, 40);
         Assert.InRange(top - 0.5f, 0.9f * hero.jumpHeight, 1.1f * hero.jumpHeight);
         Assert.Equal(0.5f, At(hero).y, 3);
         Assert.True(hero.animation.IsPlaying("jumpland"));
@@ -53,12 +48,7 @@ public class HeroTests : GameTest
         float x = At(hero).x;
         Hold(KeyCode.A, 0.3f);
         Assert.True(hero.animation.IsPlaying("jumpIni"));
-        float top = 0;
-        for (int i = 0; i < 20; i++)
-        {
-            Engine.Step();
-            top = Mathf.Max(top, At(hero).y);
-        }
+        float top = Peak(hero, 20);
         Assert.True(top > 1.2f);
         Assert.True(At(hero).x - x > 1);
     }
@@ -74,12 +64,7 @@ public class HeroTests : GameTest
         Hold(KeyCode.RightArrow, 0.1f);
         Engine.Run(1);
         Hold(KeyCode.A, 0.3f);
-        float top = 0;
-        for (int i = 0; i < 40; i++)
-        {
-            Engine.Step();
-            top = Mathf.Max(top, At(hero).y);
-        }
+        float top = Peak(hero, 40);
         Assert.InRange(top, lowest, highest);
     }
 

@@ -44,12 +44,7 @@ public class TouchTests : GameTest
         Touch(600, TouchPhase.Ended);
         Engine.Step();
         Input.SetTouches();
-        float top = 0;
-        for (int i = 0; i < 30; i++)
-        {
-            Engine.Step();
-            top = Mathf.Max(top, At(hero).y);
-        }
+        float top = Peak(hero, 30);
         Assert.True(top > 1.3f);
     }
 }
