@@ -24,6 +24,7 @@ public class GameInterfaz : MonoBehaviour
     List<bool> reparado = new List<bool>();
     List<GameObject> eventos = new List<GameObject>();
     bool scoreVisible;
+    string scoreTime;
     bool loadingVisible;
     bool creditsVisible;
     bool padVisible;
@@ -114,6 +115,7 @@ public class GameInterfaz : MonoBehaviour
     public void showScore()
     {
         scoreVisible = true;
+        scoreTime = camScript.getTime();
     }
 
     public void ponLoading()
@@ -164,7 +166,7 @@ public class GameInterfaz : MonoBehaviour
         }
         if (scoreVisible)
         {
-            GUI.Label(new Rect(Screen.width / 2 - 150, 100, 300, 30), "Time: " + camScript.getTime());
+            GUI.Label(new Rect(Screen.width / 2 - 150, 100, 300, 30), "Time: " + scoreTime);
             GUI.Label(new Rect(Screen.width / 2 - 150, 140, 300, 30), "Bolts collected: " + nutsTotal);
             GUI.Label(new Rect(Screen.width / 2 - 150, 180, 300, 30), "Deaths by falling: " + muertesCaida);
             GUI.Label(new Rect(Screen.width / 2 - 150, 220, 300, 30), "Deaths by enemies: " + muertesEnemigo);

@@ -172,6 +172,8 @@ public class LevelTests : GameTest
         Assert.True(Shows("Bolts collected: 0"));
         Assert.True(Shows("Deaths by falling: 0"));
         Assert.True(Shows("Deaths by enemies: 0"));
+        Engine.Run(3);
+        Assert.True(Shows("Time: 00:05"));
         GUI.Click("Continue");
         Engine.Step();
         if (nextLevel == "")
