@@ -696,7 +696,11 @@ public class BigBossAnims : MonoBehaviour
             StartCoroutine(finPegaViga());
         }
           else if ( golpe >= 3 && golpe < 8 ) golpe += 1;
-          else if ( golpe == 8 ) StartCoroutine(finTiraBarriles());
+          else if ( golpe == 8 )
+        {
+            golpe = 9;
+            StartCoroutine(finTiraBarriles());
+        }
     }
     
     public virtual void  Main () {}

@@ -129,7 +129,11 @@ public class BossTests : GameTest
         Hit();
         Engine.Run(2);
         Assert.True(boss.tracaFinal[0].activeSelf);
+        Hit();
         Engine.Run(8.5f);
         Assert.True(Shows("Continue"));
+        GUI.Click("Continue");
+        Engine.Run(2);
+        Assert.False(Shows("Continue"));
     }
 }
