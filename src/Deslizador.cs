@@ -157,7 +157,7 @@ public class Deslizador : MonoBehaviour
     {
         // Enter and Stay both parent, so a player who lands while the controller is killed is
         // picked up once the controller no longer reports killed.
-        if(!controller.isMatado()) controller.setParent(gameObject);//  Parentea el gameObject que lo contiene,
+        if(other.gameObject.layer==14 && !controller.isMatado()) controller.setParent(gameObject);//  Parentea el gameObject que lo contiene,
     }
 
      public virtual void OnTriggerExit( Collider other )
@@ -168,7 +168,7 @@ public class Deslizador : MonoBehaviour
 
      public virtual void OnTriggerStay( Collider other )
     {
-        if(!controller.isMatado()) controller.setParent(gameObject);//  Parentea el gameObject que lo contiene,
+        if(other.gameObject.layer==14 && !controller.isMatado()) controller.setParent(gameObject);//  Parentea el gameObject que lo contiene,
     }
 
      public virtual void activar()

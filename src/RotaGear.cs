@@ -26,7 +26,7 @@ public class RotaGear : UnityEngine.MonoBehaviour
 	}
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		if (!(controller.isMatado()))
+		if ((other.gameObject.layer == 14) && !(controller.isMatado()))
 		{
 			controller.setParent(gameObject);
 		}
@@ -42,7 +42,7 @@ public class RotaGear : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(UnityEngine.Collider other)
 	{
-		if (!(controller.isMatado()))
+		if ((other.gameObject.layer == 14) && !(controller.isMatado()))
 		{
 			controller.setParent(gameObject);
 		}

@@ -3,6 +3,15 @@ using Xunit;
 
 public class PlatformTests : GameTest
 {
+    /// <summary>A crate inside a platform's trigger at x while the hero is elsewhere: he stays unparented.</summary>
+    static void Crate(float x)
+    {
+        var crate = Level.Box("crate", x, 0.5f, 1, 1);
+        crate.AddComponent<Rigidbody>().useGravity = false;
+        Engine.Run(0.2f);
+        Assert.Null(GameObject.Find("player").transform.parent);
+    }
+
     [Fact]
     public void ElevatorCarriesTheHeroUpAndDownItsRange()
     {
@@ -58,12 +67,16 @@ public class PlatformTests : GameTest
         Assert.Equal(4, turns);
         Assert.Equal(slider.transform, hero.transform.parent);
         Assert.Equal(At(slider).x, At(hero).x, 2);
+        hero.transform.position = new Vector3(-5, 0.5f, 0);
+        Crate(At(slider).x);
     }
 
     [Fact]
     public void GearAndBeltCarryTheHero()
     {
         var hero = Hero();
+        Level.Box("farGear", 20, 0.25f, 2, 0.5f, true).AddComponent<RotaGear>();
+        Crate(20);
         var gear = Level.Box("gear", 0, 0.25f, 2, 0.5f, true).AddComponent<RotaGear>();
         Engine.Run(0.5f);
         Assert.Equal(gear.transform, hero.transform.parent);
