@@ -109,9 +109,15 @@ public void LateUpdate ()
 		// Arm animation runs only when no tween is in progress; the animando flag keeps a second
 		// InvokeRepeating from stacking on top of the running one.
 		if (Time.time-tiempoFuego > duracionFuego && !animando) 
+		{
+			animando = true;
 			InvokeRepeating("desactivaFuego",0.1f, 0.03f);
+		}
 	}else if (Time.time-tiempoFuego > duracionPausa && !animando) 
+		{
+			animando = true;
 			InvokeRepeating("activaFuego",0.1f, 0.03f);
+		}
 
 }
 

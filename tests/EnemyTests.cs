@@ -84,7 +84,8 @@ public class EnemyTests : GameTest
             if (bot.brazoDch.transform.localEulerAngles.x == 90 && armsDown == 0) armsDown = Time.time;
         }
         Assert.InRange(fireOff, 2.05f, 2.3f);
-        Assert.InRange(Time.time - armsDown, 2, 3);
+        Assert.InRange(armsDown - fireOff, 2.6f, 2.8f);
+        Assert.InRange(Time.time - armsDown, 3.4f, 3.6f);
         Assert.True(bot.fire2.emit);
         Assert.InRange(bot.brazoDch.transform.localEulerAngles.x, 0, 45);
         Assert.InRange(At(bot).x, -1.01f, 0.01f);
