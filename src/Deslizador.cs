@@ -50,7 +50,7 @@ public class Deslizador : MonoBehaviour
         upDown=!side_2_side;
         if (working)
         {
-            float step = speed * Time.deltaTime;
+            float step = speed * 0.02f;
             if (upDown)
             {
                 if(!fromDown) //  Si viene del suelo

@@ -29,7 +29,7 @@ public class Elevator : MonoBehaviour
         if (working)
         {
             updateSpeed();
-            float step = speed * Time.deltaTime;
+            float step = speed * 0.02f;
             if (!goDown)
             {
                 if (up)
@@ -84,24 +84,24 @@ public class Elevator : MonoBehaviour
                 if(!(myT.position.y>origen.y+offsetFrenos))
                 {
                     acelera=true;
-                    // Eases towards 90% of the set speed; Time.deltaTime*speedCopy sets how fast
+                    // Eases towards 90% of the set speed; 0.02*speedCopy sets how fast
                     // it gets there.
-                    speed = Mathf.Lerp(speed, speedCopy*0.9f, Time.deltaTime * speedCopy);
+                    speed = Mathf.Lerp(speed, speedCopy*0.9f, 0.02f * speedCopy);
                 }
                 else acelera=false;
                 // Past the far braking point the speed eases towards zero, which lets mueve turn
                 // the lift.
-                if(!(myT.position.y<origen.y+(range-offsetFrenos))) speed = Mathf.Lerp(speed, 0, Time.deltaTime * speedCopy);
+                if(!(myT.position.y<origen.y+(range-offsetFrenos))) speed = Mathf.Lerp(speed, 0, 0.02f * speedCopy);
             }
             else
             {
                 if(!(myT.position.y<origen.y+(range-offsetFrenos)))
                 {
                     acelera=true;
-                    speed = Mathf.Lerp(speed, speedCopy*0.9f, Time.deltaTime * speedCopy);
+                    speed = Mathf.Lerp(speed, speedCopy*0.9f, 0.02f * speedCopy);
                 }
                 else acelera=false;
-                if(!(myT.position.y>origen.y+offsetFrenos)) speed = Mathf.Lerp(speed, 0, Time.deltaTime * speedCopy);
+                if(!(myT.position.y>origen.y+offsetFrenos)) speed = Mathf.Lerp(speed, 0, 0.02f * speedCopy);
             }
         }
         else
@@ -112,20 +112,20 @@ public class Elevator : MonoBehaviour
                 if(!(myT.position.y>origen.y-(range-offsetFrenos)))
                 {
                     acelera=true;
-                    speed = Mathf.Lerp(speed, speedCopy*0.9f, Time.deltaTime * speedCopy);
+                    speed = Mathf.Lerp(speed, speedCopy*0.9f, 0.02f * speedCopy);
                 }
                 else acelera=false;
-                if(!(myT.position.y<origen.y-offsetFrenos)) speed = Mathf.Lerp(speed, 0, Time.deltaTime * speedCopy);
+                if(!(myT.position.y<origen.y-offsetFrenos)) speed = Mathf.Lerp(speed, 0, 0.02f * speedCopy);
             }
             else
             {
                 if(!(myT.position.y<origen.y-offsetFrenos))
                 {
                     acelera=true;
-                    speed = Mathf.Lerp(speed, speedCopy*0.9f, Time.deltaTime * speedCopy);
+                    speed = Mathf.Lerp(speed, speedCopy*0.9f, 0.02f * speedCopy);
                 }
                 else acelera=false;
-                if(!(myT.position.y>origen.y-(range-offsetFrenos))) speed = Mathf.Lerp(speed, 0, Time.deltaTime * speedCopy);
+                if(!(myT.position.y>origen.y-(range-offsetFrenos))) speed = Mathf.Lerp(speed, 0, 0.02f * speedCopy);
             }
         }
     }

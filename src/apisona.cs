@@ -34,7 +34,7 @@ public class apisona : MonoBehaviour
             float n;
             if (subiendo)
             {
-                n = speed * Time.deltaTime;
+                n = speed * 0.02f;
                 myT.Translate(Vector3.forward * n);
                 // The crusher rises 2 units above its start; one step of margin stops it
                 // overshooting before the turn.
@@ -44,7 +44,7 @@ public class apisona : MonoBehaviour
             else
             {
                 audio.Play();
-                n = speedCaida * Time.deltaTime;
+                n = speedCaida * 0.02f;
                 myT.Translate(Vector3.back * n);
                 if (myT.position.y <= origen.y + n)
                     StartCoroutine(flip());
