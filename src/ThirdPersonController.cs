@@ -76,6 +76,7 @@ public class ThirdPersonController : MonoBehaviour
 	private float h;
 	private bool isKilling;
 	private GameIntro Global;
+	private GameObject infoNuts;
 	private GameInterfaz Interfaz;
 	private bool padTouched;
 	private Vector2 axisCenter = new Vector2(0, 0);
@@ -113,8 +114,10 @@ public class ThirdPersonController : MonoBehaviour
 			Global = ((GameIntro)intro.GetComponent("GameIntro"));
 		}
 		// Start needs an object named "Interfaz" with GameInterfaz. Global stays null without a
-		// "GameIntro" object.
+		// "GameIntro" object, and touch controls then use mode 0.
 		Interfaz = ((GameInterfaz)GameObject.Find("Interfaz").GetComponent("GameInterfaz"));
+		// Find sees active objects only, so infoNuts is kept while it can still be found.
+		infoNuts = GameObject.Find("infoNuts");
 		maxDifX = 60;
 	}
 	public virtual void HidePlayer()
@@ -368,11 +371,11 @@ public class ThirdPersonController : MonoBehaviour
 					// Speed is direction (at most 1) times walk or trot speed plus a tilt term. It
 					// is then doubled on desktop or multiplied by 1.6 on mobile, and capped at 4.
 					// For example, walk 3 * 2 = 6 is capped to 4.
-					targetSpeed *= trotSpeed + Mathf.Abs(LowPassFilterAccelerometer().x * LowPassFilterAccelerometer().x * 50);
+					targetSpeed *= trotSpeed + Mathf.Abs(Mathf.Pow(LowPassFilterAccelerometer().x, 2) * 50);
 				}
 				else
 				{
-					targetSpeed *= walkSpeed + Mathf.Abs(LowPassFilterAccelerometer().x * LowPassFilterAccelerometer().x * 50);
+					targetSpeed *= walkSpeed + Mathf.Abs(Mathf.Pow(LowPassFilterAccelerometer().x, 2) * 50);
 				}
 			}
 			if (!controlersMoviles)
@@ -549,7 +552,7 @@ public class ThirdPersonController : MonoBehaviour
 			}
 			else
 			{
-				if (Global.getControlMode() == 0)
+				if (Global == null || Global.getControlMode() == 0)
 				{
 					if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
 					{
@@ -782,9 +785,9 @@ public class ThirdPersonController : MonoBehaviour
 	}
 	public virtual void ponInfoNuts()
 	{
-		if (!GameObject.Find("infoNuts").activeInHierarchy)
+		if (!infoNuts.activeInHierarchy)
 		{
-			GameObject.Find("infoNuts").SetActive(true);
+			infoNuts.SetActive(true);
 		}
 	}
 	public virtual void Slam(Vector3 direction)

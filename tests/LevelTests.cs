@@ -74,6 +74,7 @@ public class LevelTests : GameTest
     [Fact]
     public void BoltsWalkedThroughAreCountedAndFlyToARepairThatOpensTheDoor()
     {
+        var info = new GameObject("infoNuts");
         var hero = Hero();
         GameObject[] bolts = { Level.Bolt(2, 0.5f), Level.Bolt(3, 0.5f) };
         var door = Level.Box("door", 10, 1.5f, 1, 3);
@@ -104,6 +105,9 @@ public class LevelTests : GameTest
         Assert.False(door.collider.enabled);
         Assert.InRange(door.transform.eulerAngles.y, 273, 274);
         Assert.Contains("Bolts collected: 2", Score());
+        info.SetActive(false);
+        hero.ponInfoNuts();
+        Assert.True(info.activeSelf);
     }
 
     [Theory]

@@ -6,7 +6,7 @@ public class TouchTests : GameTest
     static ThirdPersonController Phone(int controlMode)
     {
         Application.platform = RuntimePlatform.Android;
-        new GameObject("GameIntro").AddComponent<GameIntro>().controlMode = controlMode;
+        if (controlMode >= 0) new GameObject("GameIntro").AddComponent<GameIntro>().controlMode = controlMode;
         var hero = Hero();
         Engine.Run(0.5f);
         return hero;
@@ -34,6 +34,7 @@ public class TouchTests : GameTest
     }
 
     [Theory]
+    [InlineData(-1)]
     [InlineData(0)]
     [InlineData(1)]
     public void TapOnTheRightJumps(int controlMode)
