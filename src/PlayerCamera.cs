@@ -177,7 +177,7 @@ public class PlayerCamera : UnityEngine.MonoBehaviour
 		vec.x += 1.11f;
 		vec.y += 0.57f;
 		vec.z += 2;
-		for (int counter = 0; counter < nutsGO.Length; ++counter)
+		for (int counter = 0; counter < idx; ++counter)
 		{
 			UnityEngine.GameObject current = nutsGO[counter];
 			// Active bolts are skipped; only inactive ones are released.
