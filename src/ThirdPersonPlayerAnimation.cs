@@ -77,7 +77,7 @@ public class ThirdPersonPlayerAnimation : MonoBehaviour
 
                     // idleTime holds the Time.time when the hero stopped moving, or 0 while
                     // moving; it is set at the end of this method once speed drops below 0.1.
-                    if (idleTime >= 0)
+                    if (idleTime > 0)
                     if (Time.time - idleTime > 4 && !playerController.isFixing() && interfaz.toolsActivados[0])
                     {
                          animation.CrossFade("aburrido", 0.2f);

@@ -43,7 +43,7 @@ public class apisona : MonoBehaviour
             }
             else
             {
-                audio.Play();
+                if (!audio.isPlaying) audio.Play();
                 n = speedCaida * 0.02f;
                 myT.Translate(Vector3.back * n);
                 if (myT.position.y <= origen.y + n)
