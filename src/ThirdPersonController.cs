@@ -1,12 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
-using Boo.Lang;
 [Serializable]
 [RequireComponent(typeof(CharacterController))]
 [AddComponentMenu("Third Person Player/Third Person Controller")]
@@ -132,20 +126,20 @@ public class ThirdPersonController : MonoBehaviour
 	public virtual Touch getLeftTouches()
 	{
 		Touch theTouch = default(Touch);
-		for (uint i = 0; (i < Input.touchCount); i += 1)
+		for (int i = 0; i < Input.touchCount; i++)
 		{
 			// Touches in the top 80 pixels are ignored here and for jumps.
-			if (Input.GetTouch(((int)(i))).position.y >= Screen.height - 80)
+			if (Input.GetTouch(i).position.y >= Screen.height - 80)
 			{
 				continue;
 			}
-			if (Input.GetTouch(((int)(i))).position.x >= Screen.width / 2)
+			if (Input.GetTouch(i).position.x >= Screen.width / 2)
 			{
 				continue;
 			}
 			else
 			{
-				theTouch = Input.GetTouch(((int)(i)));
+				theTouch = Input.GetTouch(i);
 				break;
 			}
 		}
@@ -154,13 +148,13 @@ public class ThirdPersonController : MonoBehaviour
 	public virtual Touch getRightTouches()
 	{
 		Touch theTouch = default(Touch);
-		for (uint i = 0; (i < Input.touchCount); i += 1)
+		for (int i = 0; i < Input.touchCount; i++)
 		{
-			if (Input.GetTouch(((int)(i))).position.y >= Screen.height - 80)
+			if (Input.GetTouch(i).position.y >= Screen.height - 80)
 			{
 				continue;
 			}
-			if (Input.GetTouch(((int)(i))).position.x <= Screen.width / 2)
+			if (Input.GetTouch(i).position.x <= Screen.width / 2)
 			{
 				continue;
 			}
@@ -168,7 +162,7 @@ public class ThirdPersonController : MonoBehaviour
 			{
 				// Calling this has side effects: a new right-side touch stamps touchTime and sets
 				// preJump, and only Began or Ended touches are returned.
-				if (Input.GetTouch(((int)(i))).phase == TouchPhase.Began)
+				if (Input.GetTouch(i).phase == TouchPhase.Began)
 				{
 					touchTime = Time.time;
 					preJump = true;
@@ -176,12 +170,12 @@ public class ThirdPersonController : MonoBehaviour
 					{
 						animation.Play("jumpIni");
 					}
-					theTouch = Input.GetTouch(((int)(i)));
+					theTouch = Input.GetTouch(i);
 					break;
 				}
-				if (Input.GetTouch(((int)(i))).phase == TouchPhase.Ended)
+				if (Input.GetTouch(i).phase == TouchPhase.Ended)
 				{
-					theTouch = Input.GetTouch(((int)(i)));
+					theTouch = Input.GetTouch(i);
 					break;
 				}
 			}
@@ -598,8 +592,8 @@ public class ThirdPersonController : MonoBehaviour
 					}
 				}
 			}
-			// A forced leap turns into a jump press 0.05 s after it starts. Line 398 keeps it
-			// alive for 0.3 s.
+			// A forced leap turns into a jump press 0.05 s after it starts.
+			// UpdateSmoothedMovementDirection keeps it alive for 0.3 s.
 			if (forcedLeap && !(Time.time - forcedLeapTime <= 0.05f) && !fixing)
 			{
 				audio.Play();
@@ -703,16 +697,11 @@ public class ThirdPersonController : MonoBehaviour
 	}
 	public virtual bool IsJumping()
 	{
-		bool result = jumping;
-		if (result)
-		{
-			result = !slammed;
-		}
-		return result;
+		return jumping && !slammed;
 	}
 	public virtual bool IsGrounded()
 	{
-		return !((((int)(collisionFlags)) & ((int)(CollisionFlags.CollidedBelow))) == 0);
+		return (collisionFlags & CollisionFlags.CollidedBelow) != 0;
 	}
 	public virtual Vector3 GetDirection()
 	{
@@ -745,21 +734,7 @@ public class ThirdPersonController : MonoBehaviour
 	}
 	public virtual bool IsControlledDescent()
 	{
-		bool jumpButton = Input.GetButton("Jump");
-		bool result = canControlDescent;
-		if (result)
-		{
-			result = !(verticalSpeed > 0);
-		}
-		if (result)
-		{
-			result = jumpButton;
-		}
-		if (result)
-		{
-			result = jumping;
-		}
-		return result;
+		return canControlDescent && !(verticalSpeed > 0) && Input.GetButton("Jump") && jumping;
 	}
 	public virtual void Reset()
 	{
