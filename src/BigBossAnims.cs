@@ -51,11 +51,6 @@ public class BigBossAnims : MonoBehaviour
     private Vector3 origenBarrilP;
     private Vector3 origenBarrilR;
     private Transform origenBarrilParent;
-    /// <summary>
-    /// Stage of the fight. 0 is full body, 1 is after the arms are destroyed, 2 after the cannon
-    /// weld, 3 after the beam hit, 4 during the barrel finale. It sets which attacks selectAtaque
-    /// can pick.
-    /// </summary>
     private bool stopFirstAttack= false ;
     /// <summary>
     /// Counts collisions on the boss. 0 and 1 are the two arm hits, 2 is the beam hit, and 3 to 8
@@ -66,11 +61,16 @@ public class BigBossAnims : MonoBehaviour
     private GameObject player;
     private Transform playerT;
     private ThirdPersonController playerS;
+    /// <summary>
+    /// Stage of the fight. 0 is full body, 1 is after the arms are destroyed, 2 after the cannon
+    /// weld, 3 after the beam hit, 4 during the barrel finale. It sets which attacks selectAtaque
+    /// can pick.
+    /// </summary>
     private int estado= 0 ;
+    private Transform padreT;
     /// <summary>
     /// True while an attack plays. Update then stops turning the boss toward the player.
     /// </summary>
-    private Transform padreT;
     private bool attacking= false ;
     /// <summary>
     /// True during a defeat cutscene. No new attack may start while it is set.
@@ -85,8 +85,8 @@ public class BigBossAnims : MonoBehaviour
         player = GameObject.Find("player");
         playerT = player.transform;
         playerS = ((ThirdPersonController)(player.GetComponent("ThirdPersonController")));
-        (Camera.main).transform.position = camPosDefault.position;
-        (Camera.main).transform.eulerAngles = camPosDefault.eulerAngles;
+        Camera.main.transform.position = camPosDefault.position;
+        Camera.main.transform.eulerAngles = camPosDefault.eulerAngles;
         origenCajaP = caja.transform.position;
         origenCajaR = caja.transform.eulerAngles;
         // The crate and barrel are put back under the boss's own parent, not under the parent each
@@ -413,11 +413,11 @@ public class BigBossAnims : MonoBehaviour
         playerS.setKilling(true);
         // This stores the camera's Transform itself, not a copy of its position, so it follows the
         // camera from here on.
-        camPosDefault = (Camera.main).transform;
-        (Camera.main).SendMessage("switchCam");
+        camPosDefault = Camera.main.transform;
+        Camera.main.SendMessage("switchCam");
         estado = 1;
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosMata1.position.x, "y", camPosMata1.position.y, "z", camPosMata1.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosMata1.eulerAngles.x, "y", camPosMata1.eulerAngles.y, "z", camPosMata1.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosMata1.position.x, "y", camPosMata1.position.y, "z", camPosMata1.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosMata1.eulerAngles.x, "y", camPosMata1.eulerAngles.y, "z", camPosMata1.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
         yield return new WaitForSeconds(1);
         animation.Play("MiraCajas");
         // The containers fall and are then pushed sideways. The boss collider turns on between
@@ -430,11 +430,11 @@ public class BigBossAnims : MonoBehaviour
         yield return new WaitForSeconds(1);
         contenedor2.rigidbody.AddForce(2500, -450, 0);
         yield return new WaitForSeconds(5);
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosDefault.position.x, "y", camPosDefault.position.y, "z", camPosDefault.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosDefault.eulerAngles.x, "y", camPosDefault.eulerAngles.y, "z", camPosDefault.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosDefault.position.x, "y", camPosDefault.position.y, "z", camPosDefault.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosDefault.eulerAngles.x, "y", camPosDefault.eulerAngles.y, "z", camPosDefault.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
         explosion1.SetActive(false);
         yield return new WaitForSeconds(1);
-        (Camera.main).SendMessage("switchCam");
+        Camera.main.SendMessage("switchCam");
         striking= false ;
         // Skips to the beam stage. The arm hits are done by now and golpe stays 1 after the second
         // hit.
@@ -492,14 +492,14 @@ public class BigBossAnims : MonoBehaviour
     public virtual IEnumerator  SueldaCanon ()
     {
         playerS.setKilling(true);
-        camPosDefault = (Camera.main).transform;
-        (Camera.main).SendMessage("switchCam");
+        camPosDefault = Camera.main.transform;
+        Camera.main.SendMessage("switchCam");
         striking= true ;
         estado = 2;
         ManoSoldador.SetActive(true);
         ChispasSoldador.SetActive(false);
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosMata2.position.x, "y", camPosMata2.position.y, "z", camPosMata2.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosMata2.eulerAngles.x, "y", camPosMata2.eulerAngles.y, "z", camPosMata2.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosMata2.position.x, "y", camPosMata2.position.y, "z", camPosMata2.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosMata2.eulerAngles.x, "y", camPosMata2.eulerAngles.y, "z", camPosMata2.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
         yield return new WaitForSeconds(1);
         playAudio(5, false);
         ManoSoldador.animation.Play("Iniciar");
@@ -525,10 +525,10 @@ public class BigBossAnims : MonoBehaviour
         ManoSoldador.animation.Play("Fin");
         ChispasSoldador.SetActive(false);
         yield return new WaitForSeconds(1);
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosDefault.position.x, "y", camPosDefault.position.y, "z", camPosDefault.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosDefault.eulerAngles.x, "y", camPosDefault.eulerAngles.y, "z", camPosDefault.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosDefault.position.x, "y", camPosDefault.position.y, "z", camPosDefault.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosDefault.eulerAngles.x, "y", camPosDefault.eulerAngles.y, "z", camPosDefault.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
         yield return new WaitForSeconds(1);
-        (Camera.main).SendMessage("switchCam");
+        Camera.main.SendMessage("switchCam");
         striking= false ;
         playerS.setKilling(false);
     }
@@ -541,8 +541,8 @@ public class BigBossAnims : MonoBehaviour
     {
         striking= true ;
         playerS.setKilling(true);
-        camPosDefault = (Camera.main).transform;
-        (Camera.main).SendMessage("switchCam");
+        camPosDefault = Camera.main.transform;
+        Camera.main.SendMessage("switchCam");
         estado = 3;
         golpe = 2;
         grupoViga.SetActive(true);
@@ -551,8 +551,8 @@ public class BigBossAnims : MonoBehaviour
         // The sphere collider is enlarged, so the swung beam can reach the boss.
         spheraCollider.radius = 3.25f;
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosMata3.position.x, "y", camPosMata3.position.y, "z", camPosMata3.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosMata3.eulerAngles.x, "y", camPosMata3.eulerAngles.y, "z", camPosMata3.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosMata3.position.x, "y", camPosMata3.position.y, "z", camPosMata3.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosMata3.eulerAngles.x, "y", camPosMata3.eulerAngles.y, "z", camPosMata3.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
     }
     
     /// <summary>
@@ -566,10 +566,10 @@ public class BigBossAnims : MonoBehaviour
         gameObject.collider.enabled = false;
         explosion2.SetActive(true);
         yield return new WaitForSeconds(2);
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosDefault.position.x, "y", camPosDefault.position.y, "z", camPosDefault.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosDefault.eulerAngles.x, "y", camPosDefault.eulerAngles.y, "z", camPosDefault.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosDefault.position.x, "y", camPosDefault.position.y, "z", camPosDefault.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosDefault.eulerAngles.x, "y", camPosDefault.eulerAngles.y, "z", camPosDefault.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
         yield return new WaitForSeconds(1);
-        (Camera.main).SendMessage("switchCam");
+        Camera.main.SendMessage("switchCam");
         striking= false ;
         playerS.setKilling(false);
         updateFrecuency(15);
@@ -582,19 +582,18 @@ public class BigBossAnims : MonoBehaviour
     {
         striking= true ;
         playerS.setKilling(true);
-        camPosDefault = (Camera.main).transform;
-        (Camera.main).SendMessage("switchCam");
+        camPosDefault = Camera.main.transform;
+        Camera.main.SendMessage("switchCam");
         estado = 4;
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosMata4.position.x, "y", camPosMata4.position.y, "z", camPosMata4.position.z, "time", 1, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosMata4.eulerAngles.x, "y", camPosMata4.eulerAngles.y, "z", camPosMata4.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosMata4.position.x, "y", camPosMata4.position.y, "z", camPosMata4.position.z, "time", 1, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosMata4.eulerAngles.x, "y", camPosMata4.eulerAngles.y, "z", camPosMata4.eulerAngles.z, "time", 1, "easetype", "easeInOutSine"));
         yield return new WaitForSeconds(1);
         golpe = 3;
         platBarriles.SetActive(true);
         // Tilts the barrel platform -10 degrees on z, which sends the barrels toward the boss.
-        var z= -10;
-        var coge= platBarriles.transform.eulerAngles;
-        coge.z = z;
-        platBarriles.transform.eulerAngles = coge;
+        var angulos= platBarriles.transform.eulerAngles;
+        angulos.z = -10;
+        platBarriles.transform.eulerAngles = angulos;
         var capsuleCollider= ((CapsuleCollider)(gameObject.GetComponent("CapsuleCollider")));
         capsuleCollider.enabled = true;
         yield return new WaitForSeconds(1);
@@ -609,12 +608,11 @@ public class BigBossAnims : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         playAudio(3, true);
-        iTween.MoveTo((Camera.main).gameObject, iTween.Hash("x", camPosFin.position.x, "y", camPosFin.position.y, "z", camPosFin.position.z, "time", 5, "easetype", "easeInOutSine"));
-        iTween.RotateTo((Camera.main).gameObject, iTween.Hash("x", camPosFin.eulerAngles.x, "y", camPosFin.eulerAngles.y, "z", camPosFin.eulerAngles.z, "time", 5, "easetype", "easeInOutSine"));
+        iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", camPosFin.position.x, "y", camPosFin.position.y, "z", camPosFin.position.z, "time", 5, "easetype", "easeInOutSine"));
+        iTween.RotateTo(Camera.main.gameObject, iTween.Hash("x", camPosFin.eulerAngles.x, "y", camPosFin.eulerAngles.y, "z", camPosFin.eulerAngles.z, "time", 5, "easetype", "easeInOutSine"));
         campanaGrupo.SetActive(false);
         explosion3.SetActive(true);
-        var i= 0 ;
-        for ( ; i < tracaFinal.Length ;   i ++  )
+        for ( var i= 0 ; i < tracaFinal.Length ;   i ++  )
         {
             yield return new WaitForSeconds(0.5f);
             tracaFinal[i].SetActive(true);
