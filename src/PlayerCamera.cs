@@ -172,7 +172,7 @@ public class PlayerCamera : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator descargaNuts(int i)
 	{
-		int half_ = i;
+		int remaining = i;
 		UnityEngine.Vector3 vec = transform.position;
 		vec.x += 1.11f;
 		vec.y += 0.57f;
@@ -189,9 +189,9 @@ public class PlayerCamera : UnityEngine.MonoBehaviour
 			rotaPerno rota = ((rotaPerno)current.GetComponent("rotaPerno"));
 			rota.setDestination(target);
 			nuts--;
-			half_ -= 1;
+			remaining -= 1;
 			yield return new UnityEngine.WaitForSeconds(0.1f);
-			if (nuts < 1 || half_ < 1) break;
+			if (nuts < 1 || remaining < 1) break;
 		}
 		yield break;
 	}

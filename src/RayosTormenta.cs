@@ -35,11 +35,11 @@ public class RayosTormenta : UnityEngine.MonoBehaviour
 
 	UnityEngine.Transform mainLightT;
 
-	UnityEngine.Vector3 mainLightOriginalT;
+	UnityEngine.Vector3 mainLightOriginalAngles;
 
 	UnityEngine.Color mainLightOriginalColor;
 
-	float mainLightOriginalIntesidad;
+	float mainLightOriginalIntensidad;
 	public virtual void Start()
 	{
 		for (int i = 0; i < rayos.Length; i++)
@@ -49,9 +49,9 @@ public class RayosTormenta : UnityEngine.MonoBehaviour
 		nubesMatFrontal = nubesFront.renderer.material;
 		nubesOriginalColor = nubesMatFrontal.GetColor("_Emission");
 		mainLightT = mainLight.transform;
-		mainLightOriginalT = mainLight.transform.eulerAngles;
+		mainLightOriginalAngles = mainLight.transform.eulerAngles;
 		mainLightOriginalColor = mainLight.light.color;
-		mainLightOriginalIntesidad = mainLight.light.intensity;
+		mainLightOriginalIntensidad = mainLight.light.intensity;
 		nubesFlashColor = new UnityEngine.Color(1, 1, 1, 1);
 		// The integer overload of Range excludes the upper bound, so the wait is 2, 3 or 4 whole
 		// seconds.
@@ -74,9 +74,9 @@ public class RayosTormenta : UnityEngine.MonoBehaviour
 			// Restoring the original emission lets LateUpdate light the scene again on the next
 			// flash.
 			nubesMatFrontal.SetColor("_Emission", nubesOriginalColor);
-			mainLightT.eulerAngles = mainLightOriginalT;
+			mainLightT.eulerAngles = mainLightOriginalAngles;
 			mainLight.light.color = mainLightOriginalColor;
-			mainLight.light.intensity = mainLightOriginalIntesidad;
+			mainLight.light.intensity = mainLightOriginalIntensidad;
 			delay = UnityEngine.Random.Range(0, 0.2f);
 			yield return new UnityEngine.WaitForSeconds(delay);
 		}
