@@ -64,12 +64,11 @@ public class DemoFin : MonoBehaviour
      public virtual void showText()
     {
         GUI.skin = skin;
-        Color oscuro = Color.yellow;
         GUI.BeginGroup(new Rect(0, ilY, Screen.width, 200));
         setStyle(30, Color.black, TextAnchor.MiddleCenter);
         // Drawn twice, a black copy 5 pixels lower first, so the yellow text gets a shadow.
         GUI.Label(new Rect(0, 5, Screen.width, 200), Language.getLang(RuntimeServices.UnboxInt32(msg[idM]), lang));
-        setTextColor(oscuro);
+        setTextColor(Color.yellow);
         GUI.Label(new Rect(0, 0, Screen.width, 200), Language.getLang(RuntimeServices.UnboxInt32(msg[idM]), lang));
         GUI.EndGroup();
     }
@@ -93,8 +92,8 @@ public class DemoFin : MonoBehaviour
             cambiaInfo();
             // idM counts up one per tiempoPausa, so with the default 10 seconds the fade starts on
             // the 11th change and the level reloads one pause later.
-            if(((int)idM)==((int)11)) FadeCam();
-            if(((int)idM)==((int)12)) reInit();
+            if(idM==11) FadeCam();
+            if(idM==12) reInit();
         }
     }
 
@@ -114,7 +113,7 @@ public class DemoFin : MonoBehaviour
      public virtual void FadeCam()
     {
         iTween.CameraFadeAdd();
-        iTween.CameraFadeTo(iTween.Hash(new object[] {"amount", 1, "time", 2}));
+        iTween.CameraFadeTo(iTween.Hash("amount", 1, "time", 2));
     }
 
      public virtual void reInit()
