@@ -24,15 +24,14 @@ public class giraPlataforma : MonoBehaviour
             subida = false;
         // With no initial delay the platform is active at once; otherwise it waits initDelay plus
         // the 0.5 s flipTime.
-        activada = ((initDelay != 0) ? false : true);
+        activada = initDelay == 0;
         initDelay = (initDelay <= 0) ? 0 : initDelay+flipTime;
         if (!working || bajada)
         {
             // Platforms that are not working or that start lowered begin tilted to -90 degrees on
             // x.
-            int r = -90;
             Vector3 angChan = myT.eulerAngles;
-            angChan.x = r;
+            angChan.x = -90;
             myT.eulerAngles = angChan;
         }
         InvokeRepeating("rotar", 0.1f, 0.02f);
@@ -63,9 +62,8 @@ public class giraPlataforma : MonoBehaviour
                     // from 0 toward 270.
                     if ((myT.eulerAngles.x > 270 || myT.eulerAngles.x == 0))
                     {
-                        float n = myT.eulerAngles.x - 4;
                         Vector3 angChan = myT.eulerAngles;
-                        angChan.x = n;
+                        angChan.x -= 4;
                         myT.eulerAngles = angChan;
                     }
                     else
@@ -78,9 +76,8 @@ public class giraPlataforma : MonoBehaviour
                     if (myT.eulerAngles.x < 360)
                             if (myT.eulerAngles.x >= 270)
                         {
-                            float n = myT.eulerAngles.x + 4;
                             Vector3 angChan = myT.eulerAngles;
-                            angChan.x = n;
+                            angChan.x += 4;
                             myT.eulerAngles = angChan;
                             return;
                         }
@@ -93,34 +90,28 @@ public class giraPlataforma : MonoBehaviour
     {
         vibra = true;
         oriX = myT.position.x;
-        float n = oriX + 0.05f;
         Vector3 vo = myT.position;
-        vo.x = n;
+        vo.x = oriX + 0.05f;
         myT.position = vo;
         yield return new WaitForSeconds(0.05f);
-        n = oriX;
         vo = myT.position;
-        vo.x = n;
+        vo.x = oriX;
         myT.position = vo;
         yield return new WaitForSeconds(0.05f);
-        n = oriX + 0.05f;
         vo = myT.position;
-        vo.x = n;
+        vo.x = oriX + 0.05f;
         myT.position = vo;
         yield return new WaitForSeconds(0.05f);
-        n = oriX;
         vo = myT.position;
-        vo.x = n;
+        vo.x = oriX;
         myT.position = vo;
         yield return new WaitForSeconds(0.05f);
-        n = oriX + 0.05f;
         vo = myT.position;
-        vo.x = n;
+        vo.x = oriX + 0.05f;
         myT.position = vo;
         yield return new WaitForSeconds(0.05f);
-        n = oriX;
         vo = myT.position;
-        vo.x = n;
+        vo.x = oriX;
         myT.position = vo;
         yield return new WaitForSeconds(0.05f);
     }
@@ -131,9 +122,8 @@ public class giraPlataforma : MonoBehaviour
     /// </summary>
     public void finRota(float g)
     {
-        float n = g;
         Vector3 angChan = myT.eulerAngles;
-        angChan.x = n;
+        angChan.x = g;
         myT.eulerAngles = angChan;
         tiempo = Time.time;
         subida = !subida;
@@ -146,7 +136,7 @@ public class giraPlataforma : MonoBehaviour
     {
         tiempo = Time.time;
         // Calling this again adds flipTime to a nonzero initDelay a second time.
-        activada = ((initDelay != 0) ? false : true);
+        activada = initDelay == 0;
         initDelay = (initDelay <= 0) ? 0 : initDelay+flipTime;
         working = true;
     }
