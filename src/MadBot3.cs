@@ -98,10 +98,9 @@ public void LateUpdate ()
 	moveDirection = moveDirection.normalized;
 	transform.rotation = Quaternion.LookRotation(moveDirection);
 
-	float z = 0.0f;
 	Vector3 position = transform.position;
 	// The robot is pinned to z = 0 so collisions cannot push it off the side-on play plane.
-	position.z = z;
+	position.z = 0;
 	transform.position = position;
 	
 	//animación fuego

@@ -161,7 +161,6 @@ public class ThirdPersonPlayerAnimation : MonoBehaviour
 	/// </summary>
 	IEnumerator Muere()
 	{
-        ThirdPersonController playerController = (ThirdPersonController)GetComponent(typeof(ThirdPersonController));
         muriendo = true;
 		animation.Stop();
 		animation.Play("death");

@@ -22,9 +22,8 @@ public class UseGravityOnCollision : MonoBehaviour
         // 20 calls 0.1 s apart.
         if (gameObject.renderer.material.color.a > 0)
         {
-            float ss = gameObject.renderer.material.color.a - 0.05f;
             Color col = gameObject.renderer.material.color;
-            col.a = ss;
+            col.a -= 0.05f;
             gameObject.renderer.material.color = col;
         }
         else
@@ -33,9 +32,8 @@ public class UseGravityOnCollision : MonoBehaviour
 
     void SetSolid()
     {
-        int ss = 1;
         Color col = gameObject.renderer.material.color;
-        col.a = ss;
+        col.a = 1;
         gameObject.renderer.material.color = col;
         collider.enabled = activo = true;
     }

@@ -61,9 +61,8 @@ public class apisona : MonoBehaviour
         subiendo = !(subiendo);
         if (subiendo)
         {
-            float z = origen.y;
             Vector3 t = myT.position;
-            t.y = z;
+            t.y = origen.y;
             myT.position = t;
         }
         waiting = true;

@@ -12,17 +12,14 @@ public class followInfo : MonoBehaviour
     void FixedUpdate()
     {
         // Keeps the info panel 0.8 right of and 1.7 above the player, always at z 0.
-        float xx = player.position.x + 0.8f;
         Vector3 vo = myT.position;
-        vo.x = xx;
+        vo.x = player.position.x + 0.8f;
         myT.position = vo;
-        float yy = player.position.y + 1.7f;
         vo = myT.position;
-        vo.y = yy;
+        vo.y = player.position.y + 1.7f;
         myT.position = vo;
-        int zz = 0 ;
         vo = myT.position;
-        vo.z = zz;
+        vo.z = 0;
         myT.position = vo;
     }
 }
