@@ -1,15 +1,9 @@
 using UnityEngine;
-using System;
 
 [System.Serializable]
 public class SoloRunning : UnityEngine.MonoBehaviour
 {
 
-	public SoloRunning(
-		
-	)
-	{
-	}
 	public virtual void Awake()
 	{
 	}
